@@ -41,8 +41,8 @@ namespace SakunaFormTool
 
             if (FilePath.Contains(".arc"))
             {
-                GetInfo(FilePath);
-                Extract(FilePath);
+                if (GetInfo(FilePath))
+                    Extract(FilePath);
             }
             else
                 Pack(Path.GetFileName(FilePath), CB_Ori.Checked);
@@ -55,9 +55,9 @@ namespace SakunaFormTool
             TB_Files.Refresh();
         }
 
-        private void GetInfo(string _File)
+        private bool GetInfo(string _File)
         {
-            var Rbr = new BinaryReader(File.OpenRead(_File));
+            using var Rbr = new BinaryReader(File.OpenRead(_File));
             var Magic = Encoding.UTF8.GetString(Rbr.ReadBytes(4));
 
             TB_Files.TextAlign = HorizontalAlignment.Left;
@@ -68,7 +68,7 @@ namespace SakunaFormTool
             {
                 TB_Files.Text += Environment.NewLine + "Arc不属于《天穗之咲稻姬》。";
                 TB_Files.Refresh();
-                return;
+                return false;
             }
 
             File.Delete(Path.GetTempPath() + @"\Vsn_Sakuna" + Path.GetFileNameWithoutExtension(_File) + "_Flag.Cynotor");
@@ -88,6 +88,7 @@ namespace SakunaFormTool
             Rbr.BaseStream.Seek(0x78, SeekOrigin.Begin);
             TB_Files.Text += Environment.NewLine + "Arc标识：" + Rbr.ReadByte() + Environment.NewLine;
             TB_Files.Refresh();
+            return true;
         }
 
         private byte[] DeCompressLz4(byte[] _Data, int _Size)
@@ -133,7 +134,7 @@ namespace SakunaFormTool
 
                     File.WriteAllBytes(Temp, Dcom);
 
-                    var TempFs = File.OpenRead(Temp);
+                    using var TempFs = File.OpenRead(Temp);
                     var Trbr = new BinaryReader(TempFs);
                     Rbr.BaseStream.Seek(HeadSeek, SeekOrigin.Begin);
 
@@ -154,12 +155,12 @@ namespace SakunaFormTool
                         var DataByte1 = Trbr.ReadBytes(Length1);
 
                         CheckEntryPath(ArcName, Label);
-                        Directory.CreateDirectory(ArcName + @"\" + SubDirectory);
+                        Directory.CreateDirectory(Path.Combine(ArcName, SubDirectory));
                         CreateSort(Label, Path.GetFileNameWithoutExtension(_ArcFile));
 
                         TB_Files.Text += Environment.NewLine + "正在解压：" + Label;
                         TB_Files.Refresh();
-                        File.WriteAllBytes(ArcName + @"\" + Label, DataByte1);
+                        File.WriteAllBytes(Path.Combine(ArcName, Label), DataByte1);
                         Rbr.BaseStream.Seek(HeadSeek1, SeekOrigin.Begin);
                     }
 
@@ -175,7 +176,7 @@ namespace SakunaFormTool
 
                     File.WriteAllBytes(Temp, DataByte);
 
-                    var TempFs = File.OpenRead(Temp);
+                    using var TempFs = File.OpenRead(Temp);
                     var Trbr = new BinaryReader(TempFs);
                     Rbr.BaseStream.Seek(HeadSeek, SeekOrigin.Begin);
 
@@ -196,12 +197,12 @@ namespace SakunaFormTool
                         var DataByte1 = Trbr.ReadBytes(Length1);
 
                         CheckEntryPath(ArcName, Label);
-                        Directory.CreateDirectory(ArcName + @"\" + SubDirectory);
+                        Directory.CreateDirectory(Path.Combine(ArcName, SubDirectory));
                         CreateSort(Label, Path.GetFileNameWithoutExtension(_ArcFile));
 
                         TB_Files.Text += Environment.NewLine + "正在提取：" + Label;
                         TB_Files.Refresh();
-                        File.WriteAllBytes(ArcName + @"\" + Label, DataByte1);
+                        File.WriteAllBytes(Path.Combine(ArcName, Label), DataByte1);
                         Rbr.BaseStream.Seek(HeadSeek1, SeekOrigin.Begin);
                     }
 
@@ -330,6 +331,7 @@ namespace SakunaFormTool
 
             var Source = ReadToEnd(new CombinationStream(Tlist));
 
+            Tlist.ForEach(fl => fl.Close());
             Tlist.Clear();
 
             using (var Wtr = new BinaryWriter(new FileStream(_Folder + ".arc", FileMode.Create)))
@@ -392,7 +394,7 @@ namespace SakunaFormTool
         private void CreateSort(string _SortString, string _FileName)
         {
             var sw = File.AppendText(Path.GetTempPath() + @"\Vsn_Sakuna" + _FileName + "_Sort.Cynotor");
-            sw.WriteLine(_FileName + @"\" + _SortString);
+            sw.WriteLine(Path.Combine(_FileName, _SortString));
             sw.Flush();
             sw.Close();
         }
