@@ -131,6 +131,21 @@ namespace Tests
         }
 
         [Fact]
+        public void PackingWithAFileMissingFailsThenWorksOnceItIsBack()
+        {
+            File.WriteAllBytes("pack.arc", MakeArc(Entries));
+            Drop("pack.arc");
+            File.Move("pack/sub/deeper/c.dat", "c.dat");
+
+            Assert.Throws<FileNotFoundException>(() => Drop("pack"));
+
+            File.Move("c.dat", "pack/sub/deeper/c.dat");
+            Drop("pack");
+            Drop("pack.arc");
+            AssertExtracted("pack");
+        }
+
+        [Fact]
         public void ArcWithoutTgp0HeaderOnlyGetsTheMessage()
         {
             File.WriteAllText("text.arc", "just a line of text\n");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using CustomBase.Local;
 using CustomBase.Self;
 using Microsoft.Win32;
@@ -11,16 +12,20 @@ namespace Tests
     public class ApplicationsTests
     {
         [Fact]
-        public void RunReturnsTheProgramsOutput()
+        public async Task RunReturnsTheProgramsOutput()
         {
             Assert.Equal("hello world\n", new Applications().Run("/bin/echo", "hello world", true, true));
+
+            var Reading = Task.Run(() => new Applications().Run("/bin/cat", "", true, true));
+            Assert.Same(Reading, await Task.WhenAny(Reading, Task.Delay(10000)));
+            Assert.Equal("", await Reading);
         }
 
         [Fact]
-        public void StatusFollowsTheRunningProgramAndThrowsBeforeAnyRun()
+        public void StatusFollowsTheRunningProgramAndIsFalseBeforeAnyRun()
         {
             var App = new Applications();
-            Assert.Throws<InvalidOperationException>(() => App.Status());
+            Assert.False(App.Status());
 
             App.Run("/bin/sleep", "30", true, false);
             Assert.True(App.Status());
@@ -61,9 +66,9 @@ namespace Tests
         }
 
         [Fact]
-        public void SearchKeyInMissingDirectoryThrows()
+        public void SearchKeyInMissingDirectoryIsFalse()
         {
-            Assert.Throws<NullReferenceException>(() => RegeditTable.SearchKey(Registry.CurrentUser, @"Software\custombasetests-missing", Key));
+            Assert.False(RegeditTable.SearchKey(Registry.CurrentUser, @"Software\custombasetests-missing", Key));
         }
     }
 

@@ -323,15 +323,23 @@ namespace SakunaFormTool
 
             TB_Files.Text += Environment.NewLine + "打包数量：" + Length + Environment.NewLine;
 
-            foreach (var FileName in FileArray)
+            byte[] Source;
+
+            try
             {
-                Stream fl = new FileStream(FileName, FileMode.Open);
-                Tlist.Add(fl);
+                foreach (var FileName in FileArray)
+                {
+                    Stream fl = new FileStream(FileName, FileMode.Open);
+                    Tlist.Add(fl);
+                }
+
+                Source = ReadToEnd(new CombinationStream(Tlist));
+            }
+            finally
+            {
+                Tlist.ForEach(fl => fl.Close());
             }
 
-            var Source = ReadToEnd(new CombinationStream(Tlist));
-
-            Tlist.ForEach(fl => fl.Close());
             Tlist.Clear();
 
             using (var Wtr = new BinaryWriter(new FileStream(_Folder + ".arc", FileMode.Create)))

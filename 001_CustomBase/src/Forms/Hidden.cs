@@ -14,6 +14,7 @@ namespace CustomBase.Forms {
         /// <summary>初始化</summary>
         private void InitializeComponent() {
             SuspendLayout();
+            MinimumSize = Size.Empty;
             Size = new Size(320, 200);
             ControlBox = false;
             Opacity = 0;

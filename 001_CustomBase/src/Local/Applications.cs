@@ -21,6 +21,7 @@ namespace CustomBase.Local {
         /// <para>返回应答信息请保持需要应答信息</para>
         /// </example>
         public string Run(string _LocalDirectory, string _Parameter, bool _IsHide, bool _NeedResponse) {
+            App.StartInfo = new ProcessStartInfo();
             App.StartInfo.FileName = _LocalDirectory;
             App.StartInfo.Arguments = _Parameter;
             if (_IsHide) {
@@ -37,15 +38,16 @@ namespace CustomBase.Local {
             }
             App.Start();
             // ReadToEnd blocks until the program closes its output, so the call returns only when
-            // the program has finished writing.
-            if (_NeedResponse) { return App.StandardOutput.ReadToEnd(); } else { return null; }
+            // the program has finished writing. The input is closed first, so a program that reads
+            // it sees its end.
+            if (_NeedResponse) { App.StandardInput.Close(); return App.StandardOutput.ReadToEnd(); } else { return null; }
         }
 
         /// <summary>获取应用程序状态</summary>
         /// <returns>返回是否正在运行</returns>
         public bool Status() {
-            // This throws if Run was never called, because no process is attached.
-            return !App.HasExited;
+            // Before any Run no process is attached, so nothing is running.
+            try { return !App.HasExited; } catch (System.InvalidOperationException) { return false; }
         }
 
         /// <summary>停止应用程序</summary>

@@ -9,11 +9,11 @@ namespace CustomBase.Local {
         /// <param name="_KeyName">键名称</param>
         /// <returns>返回是否存在指定键</returns>
         public static bool SearchKey(RegistryKey _KeyType, string _KeyDirectory, string _KeyName) {
-            // OpenSubKey returns null for a missing directory, so a missing path throws instead of
-            // returning false. Names are compared case-sensitively here, even though the registry
-            // itself is not case-sensitive.
-            foreach (string _SubKeyNames in _KeyType.OpenSubKey(_KeyDirectory).GetSubKeyNames()) {
-                if (_SubKeyNames == _KeyName) {
+            // OpenSubKey returns null for a missing directory, which counts as not found. Names are
+            // compared ignoring case, as the registry itself does.
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory);
+            foreach (string _SubKeyNames in _SubKey?.GetSubKeyNames() ?? new string[0]) {
+                if (string.Equals(_SubKeyNames, _KeyName, System.StringComparison.OrdinalIgnoreCase)) {
                     return true;
                 }
             }
@@ -27,7 +27,7 @@ namespace CustomBase.Local {
         public static void CreateKey(RegistryKey _KeyType, string _KeyDirectory, string _KeyName) {
             // The directory and name are joined as-is, so the directory must end with a backslash.
             // Creating a key that already exists just opens it.
-            _KeyType.CreateSubKey(_KeyDirectory + _KeyName);
+            _KeyType.CreateSubKey(_KeyDirectory + _KeyName).Close();
         }
 
         /// <summary>删除注册表键</summary>
@@ -36,7 +36,8 @@ namespace CustomBase.Local {
         /// <param name="_KeyName">键名称</param>
         public static void DeleteKey(RegistryKey _KeyType, string _KeyDirectory, string _KeyName) {
             // DeleteSubKey throws if the key still has subkeys or does not exist.
-            _KeyType.OpenSubKey(_KeyDirectory, true).DeleteSubKey(_KeyName);
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory, true);
+            _SubKey.DeleteSubKey(_KeyName);
         }
 
         /// <param name="_KeyType">基础键</param>
@@ -44,8 +45,9 @@ namespace CustomBase.Local {
         /// <param name="_ValueName">值名称</param>
         /// <returns>返回是否存在指定值</returns>
         public static bool SearchValue(RegistryKey _KeyType, string _KeyDirectory, string _ValueName) {
-            foreach (string _ValueNames in _KeyType.OpenSubKey(_KeyDirectory).GetValueNames()) {
-                if (_ValueNames == _ValueName) {
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory);
+            foreach (string _ValueNames in _SubKey?.GetValueNames() ?? new string[0]) {
+                if (string.Equals(_ValueNames, _ValueName, System.StringComparison.OrdinalIgnoreCase)) {
                     return true;
                 }
             }
@@ -58,7 +60,8 @@ namespace CustomBase.Local {
         /// <returns>返回值数据</returns>
         public static string GetValue(RegistryKey _KeyType, string _KeyDirectory, string _ValueName) {
             // This throws if either the directory or the value is missing.
-            return _KeyType.OpenSubKey(_KeyDirectory).GetValue(_ValueName).ToString();
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory);
+            return _SubKey.GetValue(_ValueName).ToString();
         }
 
         /// <summary>创建或修改注册表值</summary>
@@ -69,13 +72,14 @@ namespace CustomBase.Local {
         /// <param name="_ValueName">值名称</param>
         /// <param name="_ValueString">值数据</param>
         public static void CreateOrEditValue(RegistryKey _KeyType, string _KeyDirectory, string _KeyName, RegistryValueKind _ValueType, string _ValueName, string _ValueString) {
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory + _KeyName, true);
             // Unknown means "no kind given", so SetValue infers the kind from the string and
             // stores it as a string value.
             if (_ValueType == RegistryValueKind.Unknown) {
-                _KeyType.OpenSubKey(_KeyDirectory + _KeyName, true).SetValue(_ValueName, _ValueString);
+                _SubKey.SetValue(_ValueName, _ValueString);
             }
             else {
-                _KeyType.OpenSubKey(_KeyDirectory + _KeyName, true).SetValue(_ValueName, _ValueString, _ValueType);
+                _SubKey.SetValue(_ValueName, _ValueString, _ValueType);
             }
         }
 
@@ -87,7 +91,8 @@ namespace CustomBase.Local {
         public static void DeleteValue(RegistryKey _KeyType, string _KeyDirectory, string _KeyName, string _ValueName) {
             // The false argument means a value that is already missing is ignored, but a missing
             // key still throws.
-            _KeyType.OpenSubKey(_KeyDirectory + _KeyName, true).DeleteValue(_ValueName, false);
+            using RegistryKey _SubKey = _KeyType.OpenSubKey(_KeyDirectory + _KeyName, true);
+            _SubKey.DeleteValue(_ValueName, false);
         }
     }
 

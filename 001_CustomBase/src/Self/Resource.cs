@@ -86,10 +86,12 @@ namespace CustomBase.Self {
                         _BinaryWriter.Write(_Buffer);
                     }
                 }
-                _ReadStream.Close();
             }
             catch {
                 return false;
+            }
+            finally {
+                _ReadStream?.Close();
             }
             return true;
         }
