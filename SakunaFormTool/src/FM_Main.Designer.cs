@@ -113,15 +113,15 @@ namespace SakunaFormTool
             using (var Rbr = new BinaryReader(File.OpenRead(_ArcFile)))
             {
                 var ArcName = Path.GetFileNameWithoutExtension(_ArcFile);
-                var Head = 0x60;
+                var LabelLength = 0x60;
                 Rbr.ReadInt32();
                 Rbr.ReadInt16();
                 var Flag = Rbr.ReadInt16();
 
                 var Length = Rbr.ReadInt32();
-                var LabelSize = Rbr.ReadInt32();
+                var Size = Rbr.ReadInt32();
                 var HeadSeek = Rbr.BaseStream.Position;
-                var DataSeek = (Head + 4 * 4) * Length + 4 * 4;
+                var DataSeek = (LabelLength + 4 * 4) * Length + 4 * 4;
                 var DataSize = ArcByte.Length - DataSeek;
                 Rbr.BaseStream.Seek(DataSeek, SeekOrigin.Begin);
                 var DataByte = Rbr.ReadBytes(DataSize);
@@ -130,9 +130,7 @@ namespace SakunaFormTool
                 {
                     TB_Files.Text += Environment.NewLine + "Arc需要解压。" + Environment.NewLine;
 
-                    var Dcom = DeCompressLz4(DataByte, LabelSize);
-
-                    File.WriteAllBytes(Temp, Dcom);
+                    File.WriteAllBytes(Temp, DeCompressLz4(DataByte, Size));
 
                     using var TempFs = File.OpenRead(Temp);
                     var Trbr = new BinaryReader(TempFs);
@@ -140,28 +138,28 @@ namespace SakunaFormTool
 
                     for (var i = 0; i < Length; i++)
                     {
-                        var Label = Encoding.UTF8.GetString(Rbr.ReadBytes(Head));
+                        var Label = Encoding.UTF8.GetString(Rbr.ReadBytes(LabelLength));
                         Label = Regex.Replace(Label, @"\0", "");
 
                         var SubDirectory = Path.GetDirectoryName(Label);
 
                         var Seek = Rbr.ReadInt32();
-                        var Length1 = Rbr.ReadInt32();
-                        var Flag1 = Rbr.ReadInt32();
+                        var EntrySize = Rbr.ReadInt32();
+                        var EntryFlag = Rbr.ReadInt32();
                         Rbr.ReadInt32();
-                        CreateFlag(Flag1, Path.GetFileNameWithoutExtension(_ArcFile));
-                        var HeadSeek1 = Rbr.BaseStream.Position;
+                        CreateFlag(EntryFlag, ArcName);
+                        var NextHeadSeek = Rbr.BaseStream.Position;
                         Trbr.BaseStream.Seek(Seek, SeekOrigin.Begin);
-                        var DataByte1 = Trbr.ReadBytes(Length1);
+                        var EntryByte = Trbr.ReadBytes(EntrySize);
 
                         CheckEntryPath(ArcName, Label);
                         Directory.CreateDirectory(Path.Combine(ArcName, SubDirectory));
-                        CreateSort(Label, Path.GetFileNameWithoutExtension(_ArcFile));
+                        CreateSort(Label, ArcName);
 
                         TB_Files.Text += Environment.NewLine + "正在解压：" + Label;
                         TB_Files.Refresh();
-                        File.WriteAllBytes(Path.Combine(ArcName, Label), DataByte1);
-                        Rbr.BaseStream.Seek(HeadSeek1, SeekOrigin.Begin);
+                        File.WriteAllBytes(Path.Combine(ArcName, Label), EntryByte);
+                        Rbr.BaseStream.Seek(NextHeadSeek, SeekOrigin.Begin);
                     }
 
                     TempFs.Close();
@@ -182,28 +180,28 @@ namespace SakunaFormTool
 
                     for (var i = 0; i < Length; i++)
                     {
-                        var Label = Encoding.UTF8.GetString(Rbr.ReadBytes(Head));
+                        var Label = Encoding.UTF8.GetString(Rbr.ReadBytes(LabelLength));
                         Label = Regex.Replace(Label, @"\0", "");
 
                         var SubDirectory = Path.GetDirectoryName(Label);
 
                         var Seek = Rbr.ReadInt32();
-                        var Length1 = Rbr.ReadInt32();
-                        var Flag1 = Rbr.ReadInt32();
+                        var EntrySize = Rbr.ReadInt32();
+                        var EntryFlag = Rbr.ReadInt32();
                         Rbr.ReadInt32();
-                        CreateFlag(Flag1, Path.GetFileNameWithoutExtension(_ArcFile));
-                        var HeadSeek1 = Rbr.BaseStream.Position;
+                        CreateFlag(EntryFlag, ArcName);
+                        var NextHeadSeek = Rbr.BaseStream.Position;
                         Trbr.BaseStream.Seek(Seek, SeekOrigin.Begin);
-                        var DataByte1 = Trbr.ReadBytes(Length1);
+                        var EntryByte = Trbr.ReadBytes(EntrySize);
 
                         CheckEntryPath(ArcName, Label);
                         Directory.CreateDirectory(Path.Combine(ArcName, SubDirectory));
-                        CreateSort(Label, Path.GetFileNameWithoutExtension(_ArcFile));
+                        CreateSort(Label, ArcName);
 
                         TB_Files.Text += Environment.NewLine + "正在提取：" + Label;
                         TB_Files.Refresh();
-                        File.WriteAllBytes(Path.Combine(ArcName, Label), DataByte1);
-                        Rbr.BaseStream.Seek(HeadSeek1, SeekOrigin.Begin);
+                        File.WriteAllBytes(Path.Combine(ArcName, Label), EntryByte);
+                        Rbr.BaseStream.Seek(NextHeadSeek, SeekOrigin.Begin);
                     }
 
                     TempFs.Close();
