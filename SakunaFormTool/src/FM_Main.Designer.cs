@@ -219,10 +219,9 @@ namespace SakunaFormTool
 
             long TotalSize = 0;
 
-            foreach (var File in Tfile)
+            foreach (var FileName in Tfile)
             {
-                var CF = new FileInfo(File);
-                TotalSize += CF.Length;
+                TotalSize += new FileInfo(FileName).Length;
             }
 
             return TotalSize;
@@ -280,10 +279,9 @@ namespace SakunaFormTool
             }
         }
 
-        private uint GetSize(string _FileList)
+        private uint GetSize(string _File)
         {
-            var fi = new FileInfo(_FileList);
-            return Convert.ToUInt32(fi.Length);
+            return Convert.ToUInt32(new FileInfo(_File).Length);
         }
 
         private byte[] CompressLz4(byte[] _Data)
@@ -297,7 +295,7 @@ namespace SakunaFormTool
             TB_Files.Text = "已载入：" + _Folder;
             TB_Files.Text += Environment.NewLine + "分析中……" + Environment.NewLine;
 
-            var Num = _Folder.Length + 1;
+            var PrefixLength = _Folder.Length + 1;
             uint Seek = 0;
 
             var FileArray = File.ReadAllLines(Path.GetTempPath() + @"\Vsn_Sakuna" + _Folder + "_Sort.Cynotor");
@@ -316,7 +314,7 @@ namespace SakunaFormTool
             TB_Files.Text += Environment.NewLine + "打包版本：" + Edition;
             if (_Compress)
                 TB_Files.Text += Environment.NewLine + "打包压缩：Lz4";
-            else if (!_Compress)
+            else
                 TB_Files.Text += Environment.NewLine + "打包压缩：无";
 
             TB_Files.Text += Environment.NewLine + "打包数量：" + Length + Environment.NewLine;
@@ -327,8 +325,7 @@ namespace SakunaFormTool
             {
                 foreach (var FileName in FileArray)
                 {
-                    Stream fl = new FileStream(FileName, FileMode.Open);
-                    Tlist.Add(fl);
+                    Tlist.Add(new FileStream(FileName, FileMode.Open));
                 }
 
                 Source = ReadToEnd(new CombinationStream(Tlist));
@@ -347,7 +344,7 @@ namespace SakunaFormTool
 
                 if (_Compress)
                     Wtr.Write(Compress);
-                else if (!_Compress)
+                else
                     Wtr.Write((short) 0);
 
                 Wtr.Write(Length);
@@ -355,17 +352,17 @@ namespace SakunaFormTool
 
                 for (var i = 0; i < Length; i++)
                 {
-                    var FileLabel = FileArray[i].Remove(0, Num);
-                    var GetFileLabel = Encoding.UTF8.GetBytes(FileLabel);
+                    var FileLabel = FileArray[i].Remove(0, PrefixLength);
+                    var FileLabelByte = Encoding.UTF8.GetBytes(FileLabel);
                     var TempLabel = new byte[0x60];
-                    Array.Copy(GetFileLabel, 0, TempLabel, 0, GetFileLabel.Length);
+                    Array.Copy(FileLabelByte, 0, TempLabel, 0, FileLabelByte.Length);
                     Wtr.Write(TempLabel);
                     var SizeN = GetSize(FileArray[i]);
                     Wtr.Write(Seek);
                     Wtr.Write(SizeN);
                     var Flag = File.ReadAllLines(Path.GetTempPath() + @"\Vsn_Sakuna" + _Folder + "_Flag.Cynotor");
                     Wtr.Write(int.Parse(Flag[i]));
-                    Wtr.Write((int) 0);
+                    Wtr.Write(0);
                     Seek += SizeN;
 
                     TB_Files.Text += Environment.NewLine + "正在读取：" + FileLabel;
@@ -375,10 +372,9 @@ namespace SakunaFormTool
                 if (_Compress)
                 {
                     TB_Files.Text += Environment.NewLine + Environment.NewLine + "压缩中……";
-                    var c = CompressLz4(Source);
-                    Wtr.Write(c);
+                    Wtr.Write(CompressLz4(Source));
                 }
-                else if (!_Compress)
+                else
                 {
                     TB_Files.Text += Environment.NewLine + Environment.NewLine + "打包中……";
                     Wtr.Write(Source);
