@@ -14,10 +14,11 @@ namespace SakunaFormTool
 {
     public class FM_Main : Main
     {
-        private IContainer components; private TextBox_TB_ TB_Location; private Label_LL_ LL_Location; private TextBox_TB_ TB_Files; private CheckBox_CB_ CB_Ori;
-
-
-
+        private IContainer components;
+        private TextBox_TB_ TB_Location;
+        private Label_LL_ LL_Location;
+        private TextBox_TB_ TB_Files;
+        private CheckBox_CB_ CB_Ori;
 
         public FM_Main()
         {
