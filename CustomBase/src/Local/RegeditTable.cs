@@ -102,7 +102,7 @@ namespace CustomBase.Local {
         private const int INTERNET_OPTION_SETTINGS_CHANGED = 39;
 
         [DllImport("wininet.dll", EntryPoint = "InternetSetOption", SetLastError = true)]
-        private static extern bool InternetSetOption(System.IntPtr hInternet, int dwOption, System.IntPtr lPBuffer, int lpdwBufferLength);
+        private static extern bool InternetSetOption(System.IntPtr hInternet, int dwOption, System.IntPtr lpBuffer, int dwBufferLength);
 
         /// <summary>刷新注册表项</summary>
         public void Refresh() {

@@ -18,15 +18,15 @@ namespace CustomBase.Self {
         public static string[] Names(string[] _OtherAssemblys) {
             // Names from every listed assembly go into one flat list; the same name from two
             // assemblies appears twice, with no mark of which assembly it came from.
-            List<string> _OtherResourceName = new List<string>();
+            List<string> _OtherResourceNames = new List<string>();
             foreach (string _OtherAssembly in _OtherAssemblys) {
                 // LoadFrom loads each file into the current domain, and it stays loaded; a bad
                 // path throws out of the whole call.
                 foreach (string _ResourceName in Assembly.LoadFrom(_OtherAssembly).GetManifestResourceNames()) {
-                    _OtherResourceName.Add(_ResourceName);
+                    _OtherResourceNames.Add(_ResourceName);
                 }
             }
-            return _OtherResourceName.ToArray();
+            return _OtherResourceNames.ToArray();
         }
 
         /// <param name="_ResourceDirectory">目录</param>
